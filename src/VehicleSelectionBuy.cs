@@ -59,7 +59,7 @@ public class VehicleSelectionBuy : MonoBehaviour {
                 unLockBtn.SetActive(true);
                 playButton.SetActive(false);
             }
-            price.transform.transform.gameObject.SetActive(true);
+            price.transform.parent.gameObject.SetActive(true);
             price.text = "Free";
         }
         else if (vehicleCounter == 1)
