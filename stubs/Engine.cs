@@ -139,8 +139,9 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static readonly Vector3 zero = new Vector3(0, 0, 0), forward = new Vector3(0, 0, 1);
-		public float magnitude => (float)Math.Sqrt(Dot(this, this));
+		internal static readonly Vector3 zero = new Vector3(0, 0, 0);
+		public static readonly Vector3 forward = new Vector3(0, 0, 1);
+		internal float magnitude => (float)Math.Sqrt(Dot(this, this));
 		public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : zero;
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -160,9 +161,9 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
-		public Quaternion(float x, float y, float z, float w)
+		internal Quaternion(float x, float y, float z, float w)
 		{
 			this.x = x;
 			this.y = y;
