@@ -9,8 +9,9 @@ using UnityEngine.UI;
 public static class Mission
 {
 	const float Speed = 30;
-	public static GameObject Camera, Car, Success, Failed;
-	public static Rigidbody Body;
+	static GameObject Camera;
+	static Rigidbody Body;
+	public static GameObject Car, Success, Failed;
 	public static RCCCarControllerV2 Controller;
 	public static RCCCockpitCamera Cockpit;
 	public static Slider Health;
@@ -123,7 +124,7 @@ public static class Mission
 
 	static Transform Spawn(float z) => Scene.Make("Spawn point", new Vector3(3, 0, z)).transform;
 
-	public static GameObject Target => Zones.FirstOrDefault(zone => zone.activeSelf && zone.GetComponent<MapMarker>() is MapMarker marker && marker.enabled);
+	static GameObject Target => Zones.FirstOrDefault(zone => zone.activeSelf && zone.GetComponent<MapMarker>() is MapMarker marker && marker.enabled);
 	static bool Over => Success.activeSelf || Failed.activeSelf;
 
 	// The player: drives toward the zone whose marker shows while the controller lets it, and waits there.
