@@ -118,7 +118,7 @@ public static class Mission
 		passenger.AddComponent<CharacterController>().size = new Vector3(0.5f, 2, 0.5f);
 		passenger.AddComponent<Animator>();
 		T walker = passenger.AddComponent<T>();
-		Scene.Wire(walker, new { parkScript, walkSpeed = 100, seatNumber = seat, sittingSpeed = 2, distroyTime = 1f });
+		Scene.Wire(walker, new { parkScript, walkSpeed = 2, seatNumber = seat, sittingSpeed = 2, distroyTime = 1f });
 		return walker;
 	}
 

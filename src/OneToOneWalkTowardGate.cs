@@ -38,9 +38,7 @@ public class OneToOneWalkTowardGate : MonoBehaviour
 		{
 			animator.SetBool("Walk",true);
 			Vector3 target = gate.position - transform.position;
-			// deltaTime is applied here and again in Move, so each step is walkSpeed × dt²;
-			// walkSpeed 50 at 60 fps moves about 0.014 units.
-			target = target.normalized * Time.deltaTime;
+			target = target.normalized;
 			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(target), Time.deltaTime * 5);
 			
 			// Gravity is added after the facing is computed, so the passenger does not tilt toward
@@ -53,7 +51,7 @@ public class OneToOneWalkTowardGate : MonoBehaviour
 		if(canISit)
 		{
 			transform.parent = seat.transform;
-			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(seat.position), Time.deltaTime * 2);
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(seat.position - transform.position), Time.deltaTime * 2);
 			animator.SetTrigger("Sit");
 			cc.enabled = false;
 			Invoke("Sitting",1f);

@@ -39,9 +39,7 @@ public class OneToTwoWalkTowardGate : MonoBehaviour
 		{
 			animator.SetBool("Walk",true);
 			Vector3 target = gate.position - transform.position;
-			// Scaling by deltaTime here and again in Move makes the step shrink with frame time
-			// squared.
-			target = target.normalized * Time.deltaTime;
+			target = target.normalized;
 			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(target), Time.deltaTime * 5);
 			
 			target.y -= gravity * Time.deltaTime;
@@ -51,7 +49,7 @@ public class OneToTwoWalkTowardGate : MonoBehaviour
 		{
 			// Parenting to the seat keeps the passenger with the car once it moves again.
 			transform.parent = seat.transform;
-			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(seat.position), Time.deltaTime * 2);
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(seat.position - transform.position), Time.deltaTime * 2);
 			animator.SetTrigger("Sit");
 			cc.enabled = false;
 			Invoke("Sitting",1f);

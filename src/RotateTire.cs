@@ -11,7 +11,6 @@ public class RotateTire : MonoBehaviour
 	void Update()
 	{
 		speed = carScript.speed;
-		// At speed 40, X turns 20 degrees per frame; Y and Z scale per second.
-		transform.Rotate(new Vector3 (speed/2, speed*y * Time.deltaTime, speed * z * Time.deltaTime));
+		transform.Rotate(new Vector3 (speed/2 * Time.deltaTime, speed*y * Time.deltaTime, speed * z * Time.deltaTime));
 	}
 }

@@ -164,6 +164,25 @@ public class GameTests
 	}
 
 	[Fact]
+	public void PassengersWalkAtWalkSpeedAndTurnTowardTheirSeat()
+	{
+		foreach (int level in new[] { 2, 3 })
+		{
+			Load(level);
+			Transform passenger = GameObject.FindGameObjectWithTag("Passenger").transform, seat = GameObject.FindGameObjectWithTag("Seat1").transform;
+			dynamic walker = passenger.gameObject.GetComponent<MonoBehaviour>();
+			Scene.Play(90, () => walker.canIWalk);
+			Vector3 start = passenger.position;
+			Wait(1);
+			Assert.Equal(walker.walkSpeed, Vector3.Distance(start, passenger.position), 0.1f);
+			Scene.Play(90, () => walker.canISit);
+			Wait(0.5f);
+			Vector3 toSeat = (seat.position - passenger.position).normalized;
+			Assert.True(Vector3.Dot(passenger.rotation * Vector3.forward, toSeat) > 0.95f);
+		}
+	}
+
+	[Fact]
 	public void CrashesCostHealthBySpeedOncePerTwoSecondsUntilFailed()
 	{
 		Load(2);
