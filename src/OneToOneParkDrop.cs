@@ -48,13 +48,13 @@ public class OneToOneParkDrop : MonoBehaviour
 		// invoked.
 		if(howManyPassengers == 1)
 		{
-			Instantiate(Resources.Load(load1) as GameObject, insPoint.position, Quaternion.identity);
+			Instantiate(Resources.Load(load1), insPoint.position, Quaternion.identity);
 			Invoke("Won",winTime);
 		}
 		else if(howManyPassengers ==2)
 		{
-			Instantiate(Resources.Load(load1) as GameObject, insPoint.position, Quaternion.identity);
-			Instantiate(Resources.Load(load2) as GameObject, insPoint2.position, Quaternion.identity);
+			Instantiate(Resources.Load(load1), insPoint.position, Quaternion.identity);
+			Instantiate(Resources.Load(load2), insPoint2.position, Quaternion.identity);
 			Invoke("Won",winTime);
 		}
 

@@ -24,9 +24,9 @@ public class OneToOneWalkTowardGate : MonoBehaviour
 		cc = GetComponent<CharacterController>();
 		// The scene must hold objects tagged "RightDoor" and "Seat" plus seatNumber, such as
 		// "Seat2", or Start throws.
-		gate = GameObject.FindGameObjectWithTag ("RightDoor").GetComponent<Transform>();
+		gate = GameObject.FindGameObjectWithTag ("RightDoor").transform;
 		animator = GetComponent<Animator>();
-		seat = GameObject.FindGameObjectWithTag ("Seat"+seatNumber).GetComponent<Transform>();
+		seat = GameObject.FindGameObjectWithTag ("Seat"+seatNumber).transform;
 
 
 
@@ -50,7 +50,7 @@ public class OneToOneWalkTowardGate : MonoBehaviour
 		// makes the count and removal happen once.
 		if(canISit)
 		{
-			transform.parent = seat.transform;
+			transform.parent = seat;
 			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(seat.position - transform.position), Time.deltaTime * 2);
 			animator.SetTrigger("Sit");
 			cc.enabled = false;

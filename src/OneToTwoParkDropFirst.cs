@@ -40,7 +40,7 @@ public class OneToTwoParkDropFirst : MonoBehaviour
 	{
 		// instName must name a prefab under a Resources folder, because Load returns null
 		// otherwise.
-		Instantiate(Resources.Load(instName) as GameObject, insPoint.position, Quaternion.identity);
+		Instantiate(Resources.Load(instName), insPoint.position, Quaternion.identity);
 		// The car stays frozen for 4 s while the passenger gets out.
 		Invoke ("Reseting",4f);
 	}

@@ -42,7 +42,7 @@ public class OneToTwoParkDropSecond : MonoBehaviour
 
 	void DropPassenger()
 	{
-		Instantiate(Resources.Load(instName) as GameObject, insPoint.position, Quaternion.identity);
+		Instantiate(Resources.Load(instName), insPoint.position, Quaternion.identity);
 
 		// Four seconds lets the drop scene play before success shows.
 		Invoke("Win", 4f);

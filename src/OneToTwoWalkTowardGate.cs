@@ -25,9 +25,9 @@ public class OneToTwoWalkTowardGate : MonoBehaviour
 		cc = GetComponent<CharacterController>();
 		// Needs a "RightDoor" tagged object and a seat tagged "Seat" followed by seatNumber, for
 		// example "Seat1".
-		gate = GameObject.FindGameObjectWithTag ("RightDoor").GetComponent<Transform>();
+		gate = GameObject.FindGameObjectWithTag ("RightDoor").transform;
 		animator = GetComponent<Animator>();
-		seat = GameObject.FindGameObjectWithTag ("Seat"+seatNumber).GetComponent<Transform>();
+		seat = GameObject.FindGameObjectWithTag ("Seat"+seatNumber).transform;
 		
 		
 		
@@ -48,7 +48,7 @@ public class OneToTwoWalkTowardGate : MonoBehaviour
 		if(canISit)
 		{
 			// Parenting to the seat keeps the passenger with the car once it moves again.
-			transform.parent = seat.transform;
+			transform.parent = seat;
 			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(seat.position - transform.position), Time.deltaTime * 2);
 			animator.SetTrigger("Sit");
 			cc.enabled = false;

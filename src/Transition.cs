@@ -14,7 +14,7 @@ public class Transition : MonoBehaviour
 	{
 		foreach (var item in MenuesObject)
 		{
-			item.gameObject.SetActive (false);
+			item.SetActive (false);
 		}
 		isfirst = true;
 		ShowID (0);
@@ -48,16 +48,16 @@ public class Transition : MonoBehaviour
 		} else if (ID <= -1) {
 			ID = MenuesObject.Length - 1;
 		}
-		MenuesObject [_currentID].gameObject.SetActive (false);
+		MenuesObject [_currentID].SetActive (false);
 		_currentID = ID;
-		MenuesObject [_currentID].gameObject.SetActive (true);
+		MenuesObject [_currentID].SetActive (true);
 	}
 
 	public void offAllObject()
 	{
 		foreach (var item in MenuesObject)
 		{
-			item.gameObject.SetActive (false);
+			item.SetActive (false);
 		}
 	}
 
@@ -66,7 +66,7 @@ public class Transition : MonoBehaviour
 	{
 		// Menu OffItem is hidden only after the player has paged once.
 		if (!isfirst) {
-			MenuesObject[OffItem].gameObject.SetActive (false);
+			MenuesObject[OffItem].SetActive (false);
 		}
 	}
 

@@ -11,7 +11,7 @@ public class WalkTowardDestination : MonoBehaviour {
         anim = GetComponent<Animator>();
         check = false;
        // Needs an object tagged "Des" plus desNumber, such as "Des2", present at Start.
-       des =GameObject.FindGameObjectWithTag("Des"+desNumber).GetComponent<Transform>().transform; 
+       des =GameObject.FindGameObjectWithTag("Des"+desNumber).transform; 
         // Stands still for 1.5 s before walking.
         Invoke("MyStart",1.5f);
 	}

@@ -65,7 +65,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		internal bool Live => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.Live);
 
 		public GameObject(string name = "GameObject")
