@@ -5,7 +5,6 @@ public class OneToTwoLookAT : MonoBehaviour
 	public GameObject pick;
 	public GameObject drop;
 	public GameObject drop2;
-	Transform t;
 	
 	void Start () 
 	{
